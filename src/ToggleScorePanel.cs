@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Applies the inverse of activatePanel to scorePanel from a UI event.
+/// </summary>
+public class ToggleScorePanel : MonoBehaviour {
+
+	public GameObject scorePanel;
+	private bool activatePanel = true;
+
+	public void EnableScorePanel () {
+		scorePanel.SetActive(!activatePanel);
+	}
+}
