@@ -14,6 +14,11 @@ public class ButtonController : MonoBehaviour
 
     public NewGameManager ngm; //New Game Manager
 
+    void Start()
+    {
+        theSound = GetComponent<AudioSource>();
+    }
+
     /// <summary>
     /// Numbers 1 to 4 are passed on unchanged as the answer; any other number does nothing.
     /// </summary>
