@@ -20,4 +20,12 @@ public class NewAds : MonoBehaviour
         }
             Advertisement.Show(); //Show the add once it's ready
     }
+
+    /// <summary>
+    /// For the ad button: a Button can only call a void method, so this starts the coroutine.
+    /// </summary>
+    public void ShowAd()
+    {
+        StartCoroutine(ShowAdWhenReady());
+    }
 }
