@@ -70,11 +70,13 @@ namespace UnityEngine
 
         internal void Simulate(float deltaTime)
         {
+            // A particle lives its whole lifetime and dies in the frame after it, so a death does
+            // not fall in the frame of the birth that replaces it.
+            ages.RemoveAll(age => age >= lifetime);
             for (int i = 0; i < ages.Count; i++)
             {
                 ages[i] += deltaTime;
             }
-            ages.RemoveAll(age => age >= lifetime);
             if (isPlaying)
             {
                 for (toEmit += rate * deltaTime; toEmit >= 1; toEmit--)
