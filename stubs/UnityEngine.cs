@@ -197,6 +197,7 @@ namespace UnityEngine
         {
             foreach (var g in objects)
             {
+                g.components.ForEach(c => c.destroyed = true);
                 g.destroyed = true;
             }
             objects.Clear();
