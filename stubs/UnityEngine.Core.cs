@@ -79,7 +79,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime => 1f / 60;
     }
 
-    public enum KeyCode { None, P }
+    public enum KeyCode { P }
 
     public static class Input
     {

@@ -12,19 +12,13 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
             Debug.Log("[sound] " + name + ": " + clip?.name);
         }
 
-        public void Stop()
-        {
-            isPlaying = false;
-            Debug.Log("[sound] " + name + ": stop");
-        }
+        public void Stop() => Debug.Log("[sound] " + name + ": stop");
 
         public void PlayOneShot(AudioClip oneShot) => Debug.Log("[sound] " + name + ": " + oneShot?.name);
     }

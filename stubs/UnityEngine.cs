@@ -287,6 +287,7 @@ namespace UnityEngine
         {
             foreach (var o in ActiveTree(g).ToList())
             {
+                routines.RemoveAll(r => r.owner.gameObject == o);
                 foreach (var c in o.components.ToList())
                 {
                     if (c is MonoBehaviour b && b.awoken)
