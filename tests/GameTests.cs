@@ -121,7 +121,7 @@ public class GameTests : SceneTest
     public void AMalformedSaveKeepsTheDefaults()
     {
         File.WriteAllText(SavePath, "{ not json");
-        Load("game");
+        Assert.DoesNotContain("Exception", Load("game"));
         Assert.Equal(("0", "$0.00"), (Screen("HighScoreText"), Screen("MoneyStoreText")));
         Assert.True(Obj("Tutorial").activeSelf);
     }
@@ -239,13 +239,16 @@ public class GameTests : SceneTest
     }
 
     [Fact]
-    public void AboveTenTheMarkIsThreeAndSafetyWrapsTheCounterPastIt()
+    public void AboveTenTheMarkIsThreePastItNoButtonAndSafetyWraps()
     {
         Save(new ScoreData { HighScoreSaved = 11 });
         Load("game");
         Run("click AdCounterActivateSet", "click AdCounterIncrease", "click AdCounterIncrease", "click AdCounterIncrease", "click AdCounterSafety", "wait 0.1");
         Assert.Equal(("AdActivate: 3", "AdCounter: 3"), (Screen("DebugAdActivate"), Screen("DebugAdCounter")));
-        Run("click AdCounterIncrease", "click AdCounterSafety", "wait 0.1");
+        Run("click AdCounterIncrease");
+        LoseAGame();
+        Assert.False(Obj("PlayAd").activeSelf);
+        Run("click AdCounterSafety", "wait 0.1");
         Assert.Equal("AdCounter: 0", Screen("DebugAdCounter"));
     }
 

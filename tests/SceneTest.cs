@@ -31,16 +31,16 @@ public abstract class SceneTest : IDisposable
         Directory.Delete(data, true);
     }
 
-    protected void Load(string scene, int seed = 1) => Player.Load(scene, seed);
+    /// <summary>Loads the scene and returns what its first frame printed.</summary>
+    protected string Load(string scene, int seed = 1) => Printed(() => Player.Load(scene, seed));
 
     /// <summary>Runs the commands and returns what they printed.</summary>
-    protected string Run(params string[] lines)
+    protected string Run(params string[] lines) => Printed(() => Array.ForEach(lines, Player.Command));
+
+    string Printed(Action action)
     {
         int start = output.GetStringBuilder().Length;
-        foreach (var line in lines)
-        {
-            Player.Command(line);
-        }
+        action();
         return output.ToString().Substring(start);
     }
 
