@@ -195,11 +195,7 @@ namespace UnityEngine
         /// <summary>Empties the scene and resets time, for the next scene to be built.</summary>
         public static void Reset()
         {
-            foreach (var g in objects)
-            {
-                g.components.ForEach(c => c.destroyed = true);
-                g.destroyed = true;
-            }
+            objects.ForEach(MarkDestroyed);
             objects.Clear();
             invokes.Clear();
             routines.Clear();
@@ -310,9 +306,15 @@ namespace UnityEngine
                 Destroy(c.gameObject);
             }
             g.transform.parent = null;
+            MarkDestroyed(g);
+            objects.Remove(g);
+        }
+
+        /// <summary>The object and its components count as false from now on.</summary>
+        static void MarkDestroyed(GameObject g)
+        {
             g.components.ForEach(c => c.destroyed = true);
             g.destroyed = true;
-            objects.Remove(g);
         }
 
         internal static void Step(Routine r)
