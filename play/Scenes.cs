@@ -156,8 +156,7 @@ public static class Scenes
         ngm.vfxm = vfx;
         foreach (var circle in new[] { "red", "blue", "green", "purple" })
         {
-            Set(vfx, circle + "Circle", Particles(circle + "Circle", vfx.gameObject));
-            vfx.transform.Find(circle + "Circle").gameObject.SetActive(false);
+            Set(vfx, circle + "Circle", Add<ParticleSystem>(circle + "Circle", vfx.gameObject, false));
         }
         ngm.highscore = Particles("HighScore");
         ngm.highscore2 = Particles("HighScore2");
@@ -191,8 +190,9 @@ public static class Scenes
         var help = tutorial.AddComponent<Help>();
         help.helpObj = Obj("HelpPanel", tutorial);
         Set(help, "helpText", Label("HelpText", "Watch Monsters", help.helpObj));
-        Set(help, "helpGoText", Label("HelpGoText", "Go!", help.helpObj));
-        help.transform.Find("HelpPanel").Find("HelpGoText").gameObject.SetActive(false);
+        var helpGoText = Label("HelpGoText", "Go!", help.helpObj);
+        helpGoText.gameObject.SetActive(false);
+        Set(help, "helpGoText", helpGoText);
         Set(help, "fingerHelpImage", Obj("FingerHelpImage", help.helpObj, false));
         Set(help, "fingerHelpImage2", Obj("FingerHelpImage2", help.helpObj, false));
         for (int i = 1; i <= 7; i++)
