@@ -292,4 +292,16 @@ public class GameTests : SceneTest
         Run("click TestMove", "wait 1.2");
         Assert.Equal(0f, X("Test"));
     }
+
+    [Fact]
+    public void EachBurstButtonPlaysItsOwnMonstersBurst()
+    {
+        Load("game");
+        var buttons = new[] { "Kurl_BurstFX", "TGBurstFX", "DaevonBurstFX", "MalicatBurstFX" };
+        for (int i = 0; i < 4; i++)
+        {
+            Run("click " + buttons[i]);
+            Assert.Equal(monsters.Take(i + 1), monsters.Where(monster => Get<ParticleSystem>(monster + "Burst").isPlaying));
+        }
+    }
 }
