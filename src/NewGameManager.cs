@@ -222,7 +222,8 @@ public class NewGameManager : MonoBehaviour
 
      /// <summary>
      /// Plays one step of the sequence for activeSequence[counter]. It is started without being
-     /// awaited, so counter may have moved on by the time the later lines run.
+     /// awaited, so counter may have moved on by the time the later lines run; the step is read
+     /// into item before the first wait.
      /// </summary>
      private IEnumerator PlayItem()
      {
@@ -230,8 +231,9 @@ public class NewGameManager : MonoBehaviour
        
       Debug.Log("PlayItem function...");
           Debug.Log("Counter: " + counter +" Playing item: " + activeSequence[counter] ); 
+          int item = activeSequence[counter];
           yield return new WaitForSeconds(timeWaitMax); 
-          if(activeSequence[counter] == 1) //RED
+          if(item == 1) //RED
           {
             
             Debug.Log("Play RED animation & sound");
@@ -241,7 +243,7 @@ public class NewGameManager : MonoBehaviour
             yield return new WaitForSeconds(timeWaitMax); 
             debugTextRed.enabled = false;
           }
-          else if(activeSequence[counter] == 2) //BLUE
+          else if(item == 2) //BLUE
           { 
             tg.TG_Fart_Animation();
             Debug.Log("Play BLUE animation & sound"); 
@@ -249,7 +251,7 @@ public class NewGameManager : MonoBehaviour
             yield return new WaitForSeconds(timeWaitMax); 
             debugTextBlue.enabled = false;
           }
-          else if(activeSequence[counter] == 3) //GREEN
+          else if(item == 3) //GREEN
           { 
             
             da.Deavon_Farting();
@@ -259,7 +261,7 @@ public class NewGameManager : MonoBehaviour
             yield return new WaitForSeconds(timeWaitMax); 
             debugTextGreen.enabled = false;
           }
-          else if(activeSequence[counter] == 4) //PURPLE
+          else if(item == 4) //PURPLE
           { 
             ma.MalicatFarting();
             
