@@ -25,6 +25,7 @@ public class PurchaseEffect : MonoBehaviour
 
    [SerializeField] private float timeBlock;
    [SerializeField] private bool toggleBling;
+   private Vector3 hexScale, hex2Scale;
    
     void Update()
     {
@@ -46,6 +47,9 @@ public class PurchaseEffect : MonoBehaviour
         sunRays2.transform.DORotate(new Vector3(0f,0f,-360), 12f, RotateMode.FastBeyond360).SetLoops(-1).SetEase(Ease.Linear);
         toggleOnOff.SetActive(false);
         closeButton.gameObject.SetActive(false);
+        // Closing scales the hex layers to zero; each opening grows them back to these.
+        hexScale = hex.transform.localScale;
+        hex2Scale = hex2.transform.localScale;
 	}
 
     public void BlingButton()
@@ -54,11 +58,10 @@ public class PurchaseEffect : MonoBehaviour
         {
             BlingVFX();
             toggleBling = true;
-            // Opens a 5 s window during which BlingCloseVFX does nothing. toggleBling still flips,
-            // so a tap in that window leaves the overlay open and the next tap reopens it.
+            // Opens a 5 s window during which a tap neither closes the overlay nor flips toggleBling.
             timeBlock = 5f;
         }
-        else
+        else if(timeBlock <= 0.0f)
         {
             BlingCloseVFX();
             toggleBling = false;
@@ -79,6 +82,8 @@ public class PurchaseEffect : MonoBehaviour
         iconImage.gameObject.transform.DOScale(40f, 1f).SetEase(Ease.InOutElastic);
         sunRays.gameObject.transform.DOScale(ray1,0.9f).SetEase(Ease.InOutElastic);
         sunRays2.gameObject.transform.DOScale(ray2, 0.88f).SetEase(Ease.InOutElastic);
+        hex.gameObject.transform.DOScale(hexScale, 0.35f).SetEase(Ease.InOutElastic);
+        hex2.gameObject.transform.DOScale(hex2Scale, 0.35f).SetEase(Ease.InOutElastic);
 
         //New Delay Time
         Sequence asic = DOTween.Sequence();

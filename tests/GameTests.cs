@@ -218,6 +218,10 @@ public class GameTests : SceneTest
         Run("click Item1", "wait 5.1", "click BlingClose", "wait 0.5");
         Assert.False(Obj("BlingClose").activeSelf);
         Assert.Equal(0, Obj("IconImage").transform.localScale.x, 3);
+
+        // The next opening grows the hex layers back from the zero scale that closing left.
+        Run("click Item3", "wait 1");
+        Assert.Equal((1f, 1f), (Obj("Hex").transform.localScale.x, Obj("Hex2").transform.localScale.x));
     }
 
     [Fact]
