@@ -7,7 +7,7 @@ using System.IO;
 /// </summary>
 public class ScoreTracker : MonoBehaviour
 {
-    public ScoreTracker Instance;
+    public static ScoreTracker Instance;
     public bool Ftue_Disabled;
 	public int HighScore;
 	public int HighRoundScore;

@@ -19,8 +19,12 @@ namespace UnityEngine
 
         public virtual string name { get => objectName; set => objectName = value; }
 
-        // A destroyed object, like a missing one, counts as false.
-        public static implicit operator bool(Object o) => o != null && !o.destroyed;
+        // A destroyed object, like a missing one, counts as false and equals null.
+        public static implicit operator bool(Object o) => o is not null && !o.destroyed;
+        public static bool operator ==(Object a, Object b) => a ? ReferenceEquals(a, b) : !b;
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public override bool Equals(object o) => base.Equals(o);
+        public override int GetHashCode() => base.GetHashCode();
 
         public static void Destroy(Object o)
         {
