@@ -34,6 +34,10 @@ public class Help : MonoBehaviour
             case 0:
                 Debug.Log("Step 0");
                 helpText.text = "Watch Monsters";
+                // A reset from a later step may have left the finger images and Go text on.
+                fingerHelpImage.gameObject.SetActive(false);
+                fingerHelpImage2.gameObject.SetActive(false);
+                helpGoText.gameObject.SetActive(false);
                 pigeon1.gameObject.SetActive(true);
                 pigeon2.gameObject.SetActive(false);
                 pigeon3.gameObject.SetActive(false);

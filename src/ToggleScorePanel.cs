@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Applies the inverse of activatePanel to scorePanel from a UI event.
+/// Applies the inverse of activatePanel to scorePanel from a UI event, then flips activatePanel,
+/// so each press toggles the panel.
 /// </summary>
 public class ToggleScorePanel : MonoBehaviour {
 
@@ -10,5 +11,6 @@ public class ToggleScorePanel : MonoBehaviour {
 
 	public void EnableScorePanel () {
 		scorePanel.SetActive(!activatePanel);
+		activatePanel = !activatePanel;
 	}
 }

@@ -96,11 +96,11 @@ public class TweenLogo : MonoBehaviour {
 		mySequence3.Append(pigeonSmall1.transform.DOScale(1.0f, 0.05f));
 		// Not in mySequence3, so the move starts at once while the bird stays at zero scale for
 		// 0.45 s.
-		pigeonSmall1.transform.DOLocalMoveX(500, 2.3f, false).SetEase(Ease.InOutSine).SetAutoKill(false);
+		pigeonSmall1.transform.DOLocalMoveX(500, 2.3f, false).SetEase(Ease.InOutSine).SetAutoKill(true);
 
 		mySequence4.AppendInterval(0.45f);
 		mySequence4.Append(pigeonSmall2.transform.DOScale(1.0f, 0.05f));
-		pigeonSmall2.transform.DOLocalMoveX(-500, 2.3f, false).SetEase(Ease.InOutSine).SetAutoKill(false);
+		pigeonSmall2.transform.DOLocalMoveX(-500, 2.3f, false).SetEase(Ease.InOutSine).SetAutoKill(true);
 
 		// Each pigeon reaches the centre, then exits the far side: 2 × speedTween in total, 2 s at
 		// the default.
