@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using System. Runtime. Serialization. Formatters. Binary;
+using System.Runtime.Serialization.Formatters.Binary;
 using System;
 using DG.Tweening;
 /// <summary>
