@@ -93,9 +93,8 @@ public class FingerPoint : MonoBehaviour
 
         // All four images take fingerImage1's RGB with alpha 0, so each starts invisible when it
         // is activated again.
-        float setAlpha = 0f;
         Color setColor = fingerImage1.gameObject.transform.GetComponent<Image>().color;
-        setColor.a = setAlpha;
+        setColor.a = 0f;
         fingerImage1.gameObject.transform.GetComponent<Image>().color = setColor;
         fingerImage2.gameObject.transform.GetComponent<Image>().color = setColor;
         fingerImage3.gameObject.transform.GetComponent<Image>().color = setColor;

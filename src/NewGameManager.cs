@@ -511,45 +511,38 @@ public class NewGameManager : MonoBehaviour
      
     public void HighScoreParticleEffect()
     {
-      float rate1 = 0.2f;
-      float rate2 = 0.3f;
-      float rate3 = 1.0f;
-      float rate4 = 2.0f;
-      float rate5 = 5.0f;
-      float rate6 = 7.0f;
-
       var em = highscore2.emission;
       highscore.Play();
 
       // Emission rate grows with the high score band, e.g. a score of 30 gives 1.0 per second.
       if(st.HighScore <= 5)
       {
-        em.rateOverTime = rate1;
+        em.rateOverTime = 0.2f;
         highscore2.Play();
       }
       else if(st.HighScore <= 15)
       {
-        em.rateOverTime = rate2;
+        em.rateOverTime = 0.3f;
         highscore2.Play();
       }
       else if(st.HighScore <= 50)
       {
-        em.rateOverTime = rate3;
+        em.rateOverTime = 1.0f;
          highscore2.Play();
       }
       else if(st.HighScore <= 100)
       {
-        em.rateOverTime = rate4;
+        em.rateOverTime = 2.0f;
          highscore2.Play();
       }
       else if(st.HighScore <= 200)
       {
-        em.rateOverTime = rate5;
+        em.rateOverTime = 5.0f;
          highscore2.Play();
       }
       else
       {
-        em.rateOverTime = rate6;
+        em.rateOverTime = 7.0f;
          highscore2.Play();
       }
     }
