@@ -16,7 +16,7 @@ public class GoWordsTween : MonoBehaviour {
         // Starts fully transparent so the caption is hidden until GoTween fades it in.
         textColor = new Vector4(1, 1, 1, 0);
         goText = gameObject.GetComponent<Text>();
-        ngm = FindObjectOfType<NewGameManager>().GetComponent<NewGameManager>();	
+        ngm = FindObjectOfType<NewGameManager>();	
     }
 	
 	void Update ()
