@@ -16,13 +16,13 @@ public class FireworksDeathSound : MonoBehaviour {
 	void Update () {
         // A drop in particle count since the last frame counts as a death. Several deaths in one
         // frame give one sound, and the count starts at 0, so the first frame never plays one.
-        int numParticles3 = Fireworks.particleCount;
-        if (numParticles3 < numParticles)
+        int currentParticles = Fireworks.particleCount;
+        if (currentParticles < numParticles)
         {
             UnityEngine.Debug.Log("Particle has died - play sound");
             sm.Fireworks1();
         }
-        numParticles = numParticles3;
+        numParticles = currentParticles;
 		
 	}
 }

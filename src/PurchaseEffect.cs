@@ -86,12 +86,12 @@ public class PurchaseEffect : MonoBehaviour
         hex2.gameObject.transform.DOScale(hex2Scale, 0.35f).SetEase(Ease.InOutElastic);
 
         //New Delay Time
-        Sequence asic = DOTween.Sequence();
+        Sequence backgroundFade = DOTween.Sequence();
         // Fades the backdrop to 65% alpha in 0.43 s; the trailing interval only lengthens the
         // sequence.
-        asic.Append(DOTween.ToAlpha(() => alphaBackground, x => alphaBackground = x, 0.65f, 0.43f).SetEase(Ease.InOutCubic));
-        asic.AppendInterval(1.0f);
-        asic.Play();
+        backgroundFade.Append(DOTween.ToAlpha(() => alphaBackground, x => alphaBackground = x, 0.65f, 0.43f).SetEase(Ease.InOutCubic));
+        backgroundFade.AppendInterval(1.0f);
+        backgroundFade.Play();
     }
 
     public void ResetBlingVFX()
